@@ -46,9 +46,9 @@ public class Mineable : MonoBehaviour {
         GameObject asteroidShard = Instantiate(asteroidPrefab, hitPointY0, new Quaternion()) as GameObject;
         ObjectUtils.SetParentForAsteroids(asteroidShard);
         Vector3 scale = asteroidShard.transform.localScale;
-        // Subtracts a multiple of the scale; a multiplier of 0.5 halves each axis, while 1 or more
-        // gives zero or inverted scale.
-        asteroidShard.transform.localScale -= new Vector3(scale.x * scaleMultiplyBy, scale.y * scaleMultiplyBy, scale.z * scaleMultiplyBy);
+        // The shard's scale is the prefab's scale times a factor between shardScaleMin and
+        // shardScaleMax.
+        asteroidShard.transform.localScale = new Vector3(scale.x * scaleMultiplyBy, scale.y * scaleMultiplyBy, scale.z * scaleMultiplyBy);
         Rigidbody rb = asteroidShard.GetComponent<Rigidbody>();
         Vector3 direction = (miningLaserOrigin - mineableHitPoint).normalized;  // note: flipped, from mineable pt to laser origin
         float randRange = asteroidDirectionRandRange;

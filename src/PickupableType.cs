@@ -1,0 +1,6 @@
+public enum PickupableType {
+  Credits,
+  MineResource,
+  Weapon,
+  HullRepair
+}
