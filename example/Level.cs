@@ -30,7 +30,7 @@ public class Level {
     Input.SetButton("Fire1", false);
     System.Console.WriteLine("Bolts in flight: " + GameObject.FindGameObjectsWithTag(Tags.WeaponFire).Length);
 
-    level.laser.gameObject.SendMessage("OnTriggerEnter", level.asteroid.GetComponent<Collider>());
+    Touch(level.laser, level.asteroid);
     Input.SetButton("Jump", true);
     MineResource ore = null;
     for (int i = 0; i < 100 && !ore; i++) {
@@ -39,7 +39,7 @@ public class Level {
     }
     Input.SetButton("Jump", false);
     System.Console.WriteLine("Asteroid resources left: " + level.asteroid.mineableResourcesAmount + ", pieces around it: " + ObjectUtils.GetParentForAsteroids().transform.childCount);
-    level.ship.gameObject.SendMessage("OnTriggerEnter", ore.GetComponent<Collider>());
+    Touch(level.ship, ore);
     level.Play(0.1f);
     level.Print("Ore picked up");
 
@@ -47,7 +47,7 @@ public class Level {
     while ((bolt.transform.position - level.ship.transform.position).magnitude > 1) {
       level.Play(0.02f);
     }
-    level.ship.gameObject.SendMessage("OnTriggerEnter", bolt.GetComponent<Collider>());
+    Touch(level.ship, bolt.transform);
     level.Play(0.1f);
     level.Print("Hit by an enemy bolt");
   } // Main()
@@ -62,7 +62,7 @@ public class Level {
     Camera minimapCamera = Add<Camera>("MinimapCamera", null, new Vector3(0, 100, 0));
     minimapCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
     minimapCamera.orthographicSize = 50;
-    level.effect = Engine.Prefab(new GameObject("Effect"));
+    level.effect = Engine.Prefab(new GameObject("Effect") { tag = "Effect" });
 
     level.hud = Add<HudController>("Hud");
     level.hud.tag = Tags.Hud;
@@ -122,6 +122,13 @@ public class Level {
     g.transform.localPosition = position;
     return g.GetComponent<T>() ?? g.AddComponent<T>();
   } // Add()
+
+  /// <summary>
+  /// Delivers a trigger contact of the other's collider to the target, as the physics engine does.
+  /// </summary>
+  public static void Touch(Component target, Component other) {
+    target.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+  } // Touch()
 
   /// <summary>
   /// An enemy's cannon at that point, aimed at the ship.
