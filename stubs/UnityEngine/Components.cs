@@ -8,7 +8,7 @@ namespace UnityEngine {
     public float orthographicSize = 5;
     public int pixelWidth = 800, pixelHeight = 600;
     public static Camera main => allCameras.FirstOrDefault(c => c.tag == "MainCamera");
-    public static Camera[] allCameras => Engine.scene.SelectMany(g => g.components).OfType<Camera>().Where(c => c.enabled).ToArray();
+    public static Camera[] allCameras => Engine.Live<Camera>().Where(c => c.enabled).ToArray();
     float pixelsPerUnit => pixelHeight / (2 * orthographicSize);
 
     public Vector3 WorldToScreenPoint(Vector3 position) {

@@ -11,6 +11,9 @@ namespace UnityEngine {
     internal static readonly List<GameObject> dying = new List<GameObject>();
     static readonly List<(MonoBehaviour owner, IEnumerator routine, float until)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
 
+    // The components of type T on the objects in the scene.
+    internal static IEnumerable<T> Live<T>() => scene.SelectMany(g => g.components).OfType<T>();
+
     // Empties the scene, the clock and the input, for a new level.
     public static void Reset() {
       scene.ForEach(g => g.destroyed = true);
@@ -31,13 +34,13 @@ namespace UnityEngine {
     // Plays one frame: Start where due, FixedUpdate and the physics step, Update, coroutines, then destruction.
     public static void Frame() {
       Time.time += Time.deltaTime;
-      List<MonoBehaviour> behaviours = scene.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+      List<MonoBehaviour> behaviours = Live<MonoBehaviour>().Where(b => b.enabled).ToList();
       foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started)) {
         behaviour.started = true;
         behaviour.Call("Start");
       }
       behaviours.ForEach(b => b.Call("FixedUpdate"));
-      foreach (Rigidbody body in scene.SelectMany(g => g.components).OfType<Rigidbody>().ToList()) {
+      foreach (Rigidbody body in Live<Rigidbody>().ToList()) {
         body.position += body.velocity * Time.deltaTime;
       }
       behaviours.ForEach(b => b.Call("Update"));

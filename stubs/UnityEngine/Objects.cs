@@ -38,7 +38,7 @@ namespace UnityEngine {
     // At the end of the frame, with its children.
     public static void Destroy(GameObject obj) => Engine.dying.Add(obj);
 
-    public static T FindObjectOfType<T>() where T : Object => Engine.scene.SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+    public static T FindObjectOfType<T>() where T : Object => Engine.Live<T>().FirstOrDefault();
   }
 
   public class GameObject : Object {
