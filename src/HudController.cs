@@ -66,8 +66,7 @@ public class HudController : MonoBehaviour, CargoHoldListener {
 
   public void SetHealth(float health) {
     healthSlider.value = health;
-    // The thresholds are absolute hull points, which matches the 100-point hull that FixHull
-    // clamps to.
+    // The thresholds are absolute hull points, which suit the default 100-point hull.
     if (health <= 15) {
       healthSliderImage.color = Color.red;
     } else if (health <= 40) {

@@ -35,7 +35,7 @@ public class Mineable : MonoBehaviour {
       mineableResourcesAmount -= power * mineDifficulty;
       // instantiate asteroids
       // offset from the mining hit to make asteroids more visible, save the original middle to spawn the pickupable
-      Vector3 hitPointY0 = mineableHitPoint - miningLaserOrigin * 0.01f;  // might unoffset too much if the mining laser arrives from different dir (e.g. under player)
+      Vector3 hitPointY0 = mineableHitPoint - (mineableHitPoint - miningLaserOrigin) * 0.01f;  // might unoffset too much if the mining laser arrives from different dir (e.g. under player)
       // Flattened to y = 0, the play plane that the ship is also held to.
       hitPointY0 = new Vector3(hitPointY0.x, 0, hitPointY0.z);
       // The integer Random.Range excludes the maximum, so with the defaults it spawns 0 to 3

@@ -281,8 +281,7 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
         Debug.Log("PICKUP Weapon NOT IMPLEMENTED YET");
         CargoHold cargoHoldWpn = GetComponentInChildren<CargoHold>();
         Descriptorable<WeaponDescriptor> weaponDescriptorable = pickupable as Descriptorable<WeaponDescriptor>;
-        // Unlike the ore branch, this does not check that the hold exists.
-        if (cargoHoldWpn.CanStore(weaponDescriptorable.GetDescriptor())) {
+        if (cargoHoldWpn && cargoHoldWpn.CanStore(weaponDescriptorable.GetDescriptor())) {
           cargoHoldWpn.Store(weaponDescriptorable.GetDescriptor());
           pickedUp = true;
         }
@@ -312,8 +311,8 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
   private void UpdateDamage(float damage, Vector3 position) {
     hullHealthCurrent -= damage;
     hudController.SetHealth(hullHealthCurrent);
-    // May run more than once if several hits land in the same frame after death.
-    if (hullHealthCurrent <= 0) {
+    // Only the hit that takes the hull to zero kills, so later hits in the same frame don't.
+    if (hullHealthCurrent <= 0 && hullHealthCurrent + damage > 0) {
       GameObject exp = Instantiate(playerExplosion, position, Quaternion.identity) as GameObject;
       ObjectUtils.SetParentForExplosions(exp);
       gameController.Killed();
@@ -372,9 +371,8 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
 
   public void FixHull(int hullPoints) {
     hullHealthCurrent += hullPoints;
-    // The clamp is fixed at 100 rather than using hullHealth.
-    if (hullHealthCurrent > 100) {
-      hullHealthCurrent = 100;
+    if (hullHealthCurrent > hullHealth) {
+      hullHealthCurrent = hullHealth;
     }
     hudController.SetHealth(hullHealthCurrent);
   } // FixHull()
