@@ -21,7 +21,7 @@ public class HealthDisplayBarOldDelete : MonoBehaviour {
   private Text damageText;
 	// Use this for initialization
 	private void Start () {
-    canvas = Instantiate(canvasPrefab) as GameObject;
+    canvas = Instantiate(canvasPrefab);
     // anchor stuff to the canvas instance.
     ObjectUtils.SetParentForHealthUi(canvas);
     slider = canvas.GetComponentInChildren<Slider>();

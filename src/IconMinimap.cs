@@ -15,7 +15,7 @@ public class IconMinimap : MonoBehaviour {
   private Transform iconTransform;
 
 	private void Start () {
-    icon = Instantiate(spritePrefab) as GameObject;
+    icon = Instantiate(spritePrefab);
     // Because GetComponentInChildren includes the object itself, this is the icon root's own
     // Transform.
     iconTransform = icon.GetComponentInChildren<Transform>();

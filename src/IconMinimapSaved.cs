@@ -15,7 +15,7 @@ public class IconMinimapSaved : MonoBehaviour {
   private GameObject canvas;
 
 	private void Start () {
-    canvas = Instantiate(canvasPrefab) as GameObject;
+    canvas = Instantiate(canvasPrefab);
     ObjectUtils.SetParentForMinimap(canvas);
     // if this breaks, this minimap feature breaks as well
     var cams = Camera.allCameras;

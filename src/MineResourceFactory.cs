@@ -24,7 +24,7 @@ public class MineResourceFactory : MonoBehaviour {
   }
 
   private static GameObject CreateMineResourceGameObject(GameObject parent) {
-    GameObject mr = Instantiate(instance.mineResourcesPrefab) as GameObject;
+    GameObject mr = Instantiate(instance.mineResourcesPrefab);
     // Parenting keeps the world position, so callers set the pickup's position afterwards.
     mr.transform.parent = parent.transform;
     return mr;

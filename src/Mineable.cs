@@ -43,7 +43,7 @@ public class Mineable : MonoBehaviour {
       int spawnAsteroids = Random.Range(asteroidsMin, asteroidsMax);
       for (int i = 0; i < spawnAsteroids; i++) {
         float scaleMultiplyBy = Random.Range(shardScaleMin, shardScaleMax);
-        GameObject asteroidShard = Instantiate(asteroidPrefab, hitPointY0, new Quaternion()) as GameObject;
+        GameObject asteroidShard = Instantiate(asteroidPrefab, hitPointY0, new Quaternion());
         ObjectUtils.SetParentForAsteroids(asteroidShard);
         Vector3 scale = asteroidShard.transform.localScale;
         // The shard's scale is the prefab's scale times a factor between shardScaleMin and

@@ -51,9 +51,9 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
     hudController = ObjectUtils.GetController<HudController>(Tags.Hud);
     hudController.SetHealth(hullHealthCurrent);
     // once the component is available, set it
-    CargoHold cf = GetComponentInChildren<CargoHold>();
+    CargoHold cargoHold = GetComponentInChildren<CargoHold>();
     // The HUD shows cargo changes through the listener once the hold is connected.
-    if (cf) cf.Listener = hudController;
+    if (cargoHold) cargoHold.Listener = hudController;
 
     // Any weapon assigned in the inspector is replaced by the default cannon.
     weapon = WeaponFactory.GetWeapon(Weapons.GetWeaponDescriptor(WeaponId.CannonMarkez1), gameObject);
@@ -170,8 +170,8 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
     if (rotate != 0) { // stop unecessary muwhahaha, changes the rotation and the last yaw time
       // rotate the player towards the intended dir
       Vector3 rotateBy = new Vector3(0, rotate * rotateSpeed, 0);
-      Quaternion teerp = Quaternion.Euler(rotateBy * Time.deltaTime); // convert to quaternion
-      GetComponent<Rigidbody>().MoveRotation(GetComponent<Rigidbody>().rotation * teerp); // apply to rigidbody instead, so that collisions can have an impact
+      Quaternion yawStep = Quaternion.Euler(rotateBy * Time.deltaTime); // convert to quaternion
+      GetComponent<Rigidbody>().MoveRotation(GetComponent<Rigidbody>().rotation * yawStep); // apply to rigidbody instead, so that collisions can have an impact
       // Remember last rotation amount to determine later if the ship went backwards (e.g support visual juice of rotation)
       lastYawTime = Time.time;
     }
@@ -239,7 +239,7 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
       // WeaponFireDamage.
       weaponFireDamage.Impacted(gameObject);
 
-      GameObject exp = Instantiate(hitExplosion, Vector3.Lerp(transform.position, other.transform.position, 0.5f), other.transform.rotation) as GameObject;
+      GameObject exp = Instantiate(hitExplosion, Vector3.Lerp(transform.position, other.transform.position, 0.5f), other.transform.rotation);
       ObjectUtils.SetParentForExplosions(exp);
     } else if (other.tag == Tags.Pickupable) {
       // Assumes every object tagged as pickupable carries a Pickupable component.
@@ -313,7 +313,7 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
     hudController.SetHealth(hullHealthCurrent);
     // Only the hit that takes the hull to zero kills, so later hits in the same frame don't.
     if (hullHealthCurrent <= 0 && hullHealthCurrent + damage > 0) {
-      GameObject exp = Instantiate(playerExplosion, position, Quaternion.identity) as GameObject;
+      GameObject exp = Instantiate(playerExplosion, position, Quaternion.identity);
       ObjectUtils.SetParentForExplosions(exp);
       gameController.Killed();
       // Destroying the ship also ends its HUD updates.
