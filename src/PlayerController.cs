@@ -309,10 +309,11 @@ public class PlayerController : MonoBehaviour, BuyerInteractionDelegate {
   } // UpdateDamage()
 
   private void UpdateDamage(float damage, Vector3 position) {
+    bool wasAlive = hullHealthCurrent > 0;
     hullHealthCurrent -= damage;
     hudController.SetHealth(hullHealthCurrent);
     // Only the hit that takes the hull to zero kills, so later hits in the same frame don't.
-    if (hullHealthCurrent <= 0 && hullHealthCurrent + damage > 0) {
+    if (wasAlive && hullHealthCurrent <= 0) {
       GameObject exp = Instantiate(playerExplosion, position, Quaternion.identity);
       ObjectUtils.SetParentForExplosions(exp);
       gameController.Killed();
